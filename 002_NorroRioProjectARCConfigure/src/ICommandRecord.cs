@@ -1,5 +1,4 @@
 using NorroRio.ProjectARC.Configure.ConfigDataSet;
-using SystemConf = NorroRio.CSLibrary.WindowsConfigure.SystemConfiguration;
 
 namespace NorroRio.ProjectARC.Configure
 {

@@ -2,8 +2,6 @@ using System.Drawing.Printing;
 using System.Xml.Serialization;
 using NorroRio.Communication;
 using NorroRio.ProjectARC.Configure.ConfigDataSet;
-using CSLogLib = NorroRio.CSLibrary.Log;
-using SystemConf = NorroRio.CSLibrary.WindowsConfigure.SystemConfiguration;
 
 namespace NorroRio.ProjectARC.Configure
 {
