@@ -7,7 +7,6 @@ using NorroRio.ProjectARC.Configure.ConfigDataSet;
 using NorroRio.ProjectARC.Recorder;
 using NorroRio.ProjectARC.DISeries.Param;
 using NorroRio.ProjectARC.DISeries.Properties;
-using ConfigurePropertySet = NorroRio.ProjectARC.Configure.Properties.Settings;
 
 namespace NorroRio.ProjectARC.DISeries
 {
@@ -113,9 +112,8 @@ namespace NorroRio.ProjectARC.DISeries
         }
 
         /// <summary>
-        /// Builds the alarm setpoint rows whose decimal places, limits and encoding follow the
-        /// linear-scale decimal-place setting. Alarms 3 and 4 exist only on models with expanded
-        /// alarms.
+        /// Builds the alarm setpoint rows whose decimal places and limits follow the alarm mode and
+        /// the range. Alarms 3 and 4 exist only on models with expanded alarms.
         /// </summary>
         protected virtual ConfigDataTable CreateRunningParameterTable()
         {
@@ -163,63 +161,9 @@ namespace NorroRio.ProjectARC.DISeries
                                       Caption = caption
                                   };
                         result.Rows.Add(row);
-                        // The read/write function for an alarm setpoint is picked by the current
-                        // decimal-place setting. A setpoint is therefore encoded to match the
-                        // configured scale, so changing the decimal places changes how the same
-                        // address is read and written.
-                        result[colValue, row] =
-                            new ConfigFlagLinkedDataCell<decimal, point1, ConfigDataCell<point1>>(address,
-                                                                                                  (adr, len,
-                                                                                                   dataMap,
-                                                                                                   hasDecimalPlace) =>
-                                                                                                  _analogReadWriteFunctions
-                                                                                                      [
-                                                                                                          _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                          (hasDecimalPlace)],
-                                                                                                  GetMaxLength,
-                                                                                                  dataMap =>
-                                                                                                  new NumericUpDown
-                                                                                                      {
-                                                                                                          DecimalPlaces =
-                                                                                                              _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                              (dataMap.In)
-                                                                                                          .NowValue
-                                                                                                              .GetDecimalDigits(),
-                                                                                                          Minimum =
-                                                                                                              _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                              (dataMap.In)
-                                                                                                          .NowValue
-                                                                                                              .GetMinValue(),
-                                                                                                          Maximum =
-                                                                                                              _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                              (dataMap.In)
-                                                                                                          .NowValue
-                                                                                                              .GetMaxValue()
-                                                                                                      },
-                                                                                                  () => true,
-                                                                                                  origin =>
-                                                                                                  ToCommand(origin,
-                                                                                                            ToValueShort
-                                                                                                                (origin.In, 6)),
-                                                                                                  ToValueBytes,
-                                                                                                  () => alarmMode())
-                            {
-                                // Stored values are rounded to the scale's decimal digits with
-                                // decimal.Round, which rounds halves to even. For example, 12.345
-                                // at two digits becomes 12.34, and 12.355 becomes 12.36.
-                                DefaultValue = defaultValue,
-                                DataMap =
-                                    new FlagLinkedDataMap<decimal, point1,
-                                        ConfigDataCell<point1>
-                                        >((origin, hasDecimalPlace) =>
-                                          decimal.Round(origin,
-                                                        _linearScaleDecimalPlaceCell.DataMap.ToData
-                                                            (hasDecimalPlace).NowValue.GetDecimalDigits()))
-                            };
+                        var cell = CreateAlarmValueCell(address, alarmMode, defaultValue);
+                        result[colValue, row] = cell;
+                        _runningParameterCells = _runningParameterCells.Concat(cell);
                     };
             // Setpoint addresses step by two per alarm: 40181, 40183, 40185 and 40187.
             // Odd-numbered alarms default high (3000.0) and even-numbered alarms default low
@@ -242,8 +186,8 @@ namespace NorroRio.ProjectARC.DISeries
         }
 
         /// <summary>
-        /// Builds the second set of alarm setpoint rows, using the same scale-driven rules as the
-        /// running parameter table but at a different block of addresses.
+        /// Builds the second set of alarm setpoint rows, using the same rules as the running
+        /// parameter table but at a different block of addresses.
         /// </summary>
         protected virtual ConfigDataTable CreateAlarmConfigTable()
         {
@@ -276,8 +220,7 @@ namespace NorroRio.ProjectARC.DISeries
                                  };
             result.Rows.Add(rowAlarmConfig);
             // This helper is a copy of the one in the running parameter table; only the table it
-            // writes into differs. A change to editor limits, rounding or encoding in one helper
-            // has to be made in the other as well.
+            // writes into differs.
             Action<string, string, int, Func<ConfigDataCell<AlarmMode>>, decimal>
                 createAlarmRow =
                     (name, caption, address, alarmMode, defaultValue) =>
@@ -287,63 +230,9 @@ namespace NorroRio.ProjectARC.DISeries
                                       Caption = caption
                                   };
                         result.Rows.Add(row);
-                        // The read/write function for an alarm setpoint is picked by the current
-                        // decimal-place setting, in the same way as the running parameter table,
-                        // so the value is encoded to match the configured scale.
-                        result[colValue, row] =
-                            new ConfigFlagLinkedDataCell<decimal, point1, ConfigDataCell<point1>>(address,
-                                                                                                  (adr, len,
-                                                                                                   dataMap,
-                                                                                                   hasDecimalPlace) =>
-                                                                                                  _analogReadWriteFunctions
-                                                                                                      [
-                                                                                                          _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                          (hasDecimalPlace)],
-                                                                                                  GetMaxLength,
-                                                                                                  dataMap =>
-                                                                                                  new NumericUpDown
-                                                                                                      {
-                                                                                                          DecimalPlaces =
-                                                                                                              _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                              (dataMap.In)
-                                                                                                          .NowValue
-                                                                                                              .GetDecimalDigits(),
-                                                                                                          Minimum =
-                                                                                                              _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                              (dataMap.In)
-                                                                                                          .NowValue
-                                                                                                              .GetMinValue(),
-                                                                                                          Maximum =
-                                                                                                              _linearScaleDecimalPlaceCell
-                                                                                                              .DataMap.ToData
-                                                                                                              (dataMap.In)
-                                                                                                          .NowValue
-                                                                                                              .GetMaxValue()
-                                                                                                      },
-                                                                                                  () => true,
-                                                                                                  origin =>
-                                                                                                  ToCommand(origin,
-                                                                                                            ToValueShort
-                                                                                                                (origin.In, 6)),
-                                                                                                  ToValueBytes,
-                                                                                                  () => alarmMode())
-                            {
-                                // Rounding follows the same rule as the running parameter table,
-                                // using the scale's decimal digits with halves rounded to even.
-                                // Keep the two in step so both tables hold identical values for
-                                // the same decimal-place setting.
-                                DefaultValue = defaultValue,
-                                DataMap =
-                                    new FlagLinkedDataMap<decimal, point1,
-                                        ConfigDataCell<point1>
-                                        >((origin, hasDecimalPlace) =>
-                                          decimal.Round(origin,
-                                                        _linearScaleDecimalPlaceCell.DataMap.ToData
-                                                            (hasDecimalPlace).NowValue.GetDecimalDigits()))
-                            };
+                        var cell = CreateAlarmValueCell(address, alarmMode, defaultValue);
+                        result[colValue, row] = cell;
+                        _alarmConfigCells = _alarmConfigCells.Concat(cell);
                     };
             // These rows mirror the running parameter alarms at their own addresses, which also
             // step by two: 40231, 40233, 40235 and 40237. The defaults follow the same high/low
@@ -362,6 +251,21 @@ namespace NorroRio.ProjectARC.DISeries
                                () => _alarmModeCells.ElementAt(3), -1999.9m);
             }
             return result;
+        }
+
+        /// <summary>
+        /// An alarm setpoint at the given address, scaled by the decimal place of its alarm mode.
+        /// </summary>
+        ConfigDataCell<decimal> CreateAlarmValueCell(int address, Func<ConfigDataCell<AlarmMode>> alarmMode, decimal defaultValue)
+        {
+            return new ConfigDataCell<decimal>(address, _analogReadWriteFunctions,
+                () => CreateAlarmValueEditor(alarmMode()),
+                r => ValidateScale(r, -19999, 30000, GetDecimalPlaceOfAlarmMode(alarmMode().Value)),
+                r => ToCommand(r, GetDecimalPlaceOfAlarmMode(alarmMode().Value)),
+                r => ToDecimalValue(r, GetDecimalPlaceOfAlarmMode(alarmMode().Value)))
+            {
+                DefaultValue = defaultValue
+            };
         }
     }
 }

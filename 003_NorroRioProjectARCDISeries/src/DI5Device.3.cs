@@ -196,7 +196,7 @@ namespace NorroRio.ProjectARC.DISeries
                     r => ToCommand(AlarmPhaseExtensions.GetCode(r)),
                     r => ToEnumValue<AlarmPhase>(r, AlarmPhaseExtensions.GetCode))
                 {
-                    DefaultValue = AlarmPhase.Int,
+                    DefaultValue = AlarmPhase.Normal,
                     DataMap = CreateDataMap<AlarmPhase>(AlarmPhaseExtensions.GetDisplayName),
                 };
 

@@ -2,17 +2,13 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using NorroRio.Communication;
-using NorroRio.Controls;
 using NorroRio.Extensions;
-using NorroRio.ProjectARC.Commands;
 using NorroRio.ProjectARC.Configure;
 using NorroRio.ProjectARC.Configure.ConfigDataSet;
-using NorroRio.ProjectARC.Configure.Controls;
 using NorroRio.ProjectARC.Controls;
 using NorroRio.ProjectARC.DISeries.Param;
 using NorroRio.ProjectARC.DISeries.Properties;
 using NorroRio.ProjectARC.Recorder;
-using NorroRio.ComponentOne.Controls;
 using NorroRio.ComponentOne.GridEditor;
 using Res = NorroRio.ProjectARC.DISeries.Properties.Resources;
 
@@ -423,6 +419,25 @@ namespace NorroRio.ProjectARC.DISeries
             }
 
             return sensorCorrectEditor;
+        }
+
+        /// <summary>
+        /// ゼロ補正エディタを作成する。
+        /// </summary>
+        /// <returns>ゼロ補正エディタ。</returns>
+        protected NumericCellEditor CreateZeroCorrectionEditor()
+        {
+            // Zero correction travels with 3 decimal places, so the raw span -19999..20000 gives
+            // -19.999 to 20.000.
+            return CreateNumericEditor(3, 2, ShiftDecimalPlace(-19999, 3), ShiftDecimalPlace(20000, 3));
+        }
+
+        /// <summary>
+        /// ゼロ補正の値をチェックする。
+        /// </summary>
+        protected bool ValidateZeroCorrection(decimal value)
+        {
+            return ValidateScale(value, -19999, 20000, 3);
         }
 
         /// <summary>

@@ -7,12 +7,9 @@ using System.Drawing.Printing;
 using System.Linq;
 using System.Windows.Forms;
 using NorroRio.Communication;
-using NorroRio.Communication.CommandValue;
-using NorroRio.Communication.DataValue;
 using NorroRio.Extensions;
 using NorroRio.ProjectARC.Configure;
 using NorroRio.ProjectARC.Configure.ConfigDataSet;
-using NorroRio.ProjectARC.Configure.ConfigMapping;
 using NorroRio.ProjectARC.Configure.CsLibrary;
 using NorroRio.ProjectARC.Controls;
 using NorroRio.ProjectARC.DISeries.Properties;
@@ -58,7 +55,7 @@ namespace NorroRio.ProjectARC.DISeries
         {
             // The device sends the value as two big-endian bytes starting at index 0, so the array
             // must hold at least two bytes.
-            return ToDecimalValue(CsBitConverter.ToInt16(bytes, 0, CsBitConverter.Endianness.Big), decimalPlace);
+            return ToDecimalValue(CsBitConverter.ToInt16(bytes, 0, CsBitConverter.Endianness.BigEndian), decimalPlace);
         }
 
         /// <summary>
@@ -85,7 +82,7 @@ namespace NorroRio.ProjectARC.DISeries
         {
             // The raw code is read as a big-endian Int16 and matched against the communication
             // code of each enum member.
-            return ToEnumValue<short, T>(CsBitConverter.ToInt16(bytes, 0, CsBitConverter.Endianness.Big), x => getCode(x));
+            return ToEnumValue<short, T>(CsBitConverter.ToInt16(bytes, 0, CsBitConverter.Endianness.BigEndian), x => getCode(x));
         }
 
         /// <summary>

@@ -1,11 +1,11 @@
 using NorroRio.Communication;
 using NorroRio.ProjectARC.Configure;
 using NorroRio.ProjectARC.Configure.ConfigDataSet;
+using NorroRio.ProjectARC.Configure.CsLibrary;
 using NorroRio.ProjectARC.DISeries.Model;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using NorroRio.ProjectARC.Device.Model;
 using NorroRio.ProjectARC.DISeries.Param;
 using NorroRio.Extensions;
 using System.Windows.Forms;

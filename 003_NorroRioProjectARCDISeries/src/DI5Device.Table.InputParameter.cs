@@ -1,6 +1,5 @@
 using NorroRio.Extensions;
 using NorroRio.ProjectARC.Configure.ConfigDataSet;
-using NorroRio.ProjectARC.Communication.MODBUS;
 using NorroRio.ProjectARC.DISeries.Param;
 using System;
 using System.Linq;
@@ -48,7 +47,7 @@ namespace NorroRio.ProjectARC.DISeries
                 () => CreateComboEditor<RangeKind>((r2) => r2.GetDisplayName()),
                 (r2) => true,
                 (r2) => ToCommand(r2.GetCode()),
-                (r2) => ToEnumValue<RangeKind>(r2, (r3) => r3.GetCode())) { DefaultValue = RangeKind.TC_S, DataMap = CreateDataMap<RangeKind>((r2) => r2.GetDisplayName()) };
+                (r2) => ToEnumValue<RangeKind>(r2, (r3) => r3.GetCode())) { DefaultValue = RangeKind.S, DataMap = CreateDataMap<RangeKind>((r2) => r2.GetDisplayName()) };
             r[v, "RangeKind"] = _rangeKindCell;
 
             // RJスイッチ：40003
@@ -59,7 +58,7 @@ namespace NorroRio.ProjectARC.DISeries
                 () => CreateComboEditor<RjSwitch>((r2) => r2.GetDisplayName()),
                 (r2) =>_rangeKindCell.Value.IsThermocouple(),
                 (r2) => ToCommand(r2.GetCode()),
-                (r2) => ToEnumValue<RjSwitch>(r2, (r3) => r3.GetCode())) { DefaultValue = RjSwitch.OFF, DataMap = CreateDataMap<RjSwitch>((r2) => r2.GetDisplayName()) };
+                (r2) => ToEnumValue<RjSwitch>(r2, (r3) => r3.GetCode())) { DefaultValue = RjSwitch.Active, DataMap = CreateDataMap<RjSwitch>((r2) => r2.GetDisplayName()) };
 
             // レンジスケール下限：40004
             r.Rows.Add(new ConfigDataRow(r, "RangeScaleMin", false) { Caption = P.DI5_Table_InputParameter_RowCaption_RangeScaleMin });

@@ -1,4 +1,4 @@
-using NorroRio.ProjectARC.DISeries.Param;
+using NorroRio.ProjectARC.DISeries.Model;
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
