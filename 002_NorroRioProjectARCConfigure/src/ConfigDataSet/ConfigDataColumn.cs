@@ -37,35 +37,29 @@ namespace NorroRio.ProjectARC.Configure.ConfigDataSet
         }
     }
 
-    public class ConfigDataColumnCollection : IEnumerable<ConfigDataColumn>
+    /// <summary>The columns or rows of a table, in the order they were added.</summary>
+    public class ConfigDataCollection<T> : IEnumerable<T>
     {
-        public List<ConfigDataColumn> List { get; } = new List<ConfigDataColumn>();
+        public List<T> List { get; } = new List<T>();
         public int Count { get { return List.Count; } }
-        public ConfigDataColumn this[int index] { get { return List[index]; } }
-        public ConfigDataColumn this[string name] { get { return List.FirstOrDefault(r => r.Name == name); } }
+        public T this[int index] { get { return List[index]; } }
 
-        public void Add(ConfigDataColumn column)
+        public void Add(T item)
         {
-            List.Add(column);
+            List.Add(item);
         }
 
-        public IEnumerator<ConfigDataColumn> GetEnumerator() { return List.GetEnumerator(); }
+        public IEnumerator<T> GetEnumerator() { return List.GetEnumerator(); }
         IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 
-    public class ConfigDataRowCollection : IEnumerable<ConfigDataRow>
+    public class ConfigDataColumnCollection : ConfigDataCollection<ConfigDataColumn>
     {
-        public List<ConfigDataRow> List { get; } = new List<ConfigDataRow>();
-        public int Count { get { return List.Count; } }
-        public ConfigDataRow this[int index] { get { return List[index]; } }
+        public ConfigDataColumn this[string name] { get { return List.FirstOrDefault(r => r.Name == name); } }
+    }
+
+    public class ConfigDataRowCollection : ConfigDataCollection<ConfigDataRow>
+    {
         public ConfigDataRow this[string name] { get { return List.FirstOrDefault(r => r.Name == name); } }
-
-        public void Add(ConfigDataRow row)
-        {
-            List.Add(row);
-        }
-
-        public IEnumerator<ConfigDataRow> GetEnumerator() { return List.GetEnumerator(); }
-        IEnumerator IEnumerable.GetEnumerator() { return GetEnumerator(); }
     }
 }
