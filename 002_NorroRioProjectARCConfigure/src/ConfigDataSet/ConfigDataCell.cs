@@ -26,7 +26,6 @@ namespace NorroRio.ProjectARC.Configure.ConfigDataSet
         readonly Func<byte[], T> _convertItem;
         T _value;
         bool _hasValue;
-        T _defaultValue;
         object _beforeValue;
         byte[] _receiveData;
 
@@ -63,11 +62,7 @@ namespace NorroRio.ProjectARC.Configure.ConfigDataSet
         public event EventHandler ValueChanged;
         public event EventHandler StyleChanged;
 
-        public virtual T DefaultValue
-        {
-            get { return _defaultValue; }
-            set { _defaultValue = value; }
-        }
+        public virtual T DefaultValue { get; set; }
 
         /// <summary>The value set last, or the default while none has been set.</summary>
         public T Value
