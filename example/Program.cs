@@ -104,8 +104,18 @@ namespace NorroRio.Example
             return data;
         }
 
+        /// <summary>Prints the code with ValidateCode's message when the factory refuses it.</summary>
+        static bool Refused(string code)
+        {
+            string message;
+            if (Factory.ValidateCode(code, out message)) return false;
+            Console.WriteLine("{0}: invalid - {1}", code, message);
+            return true;
+        }
+
         static int Settings(string[] args)
         {
+            if (Refused(args[0])) return 1;
             var csvFile = args.SkipWhile(r => r != "--csv").Skip(1).FirstOrDefault();
             var device = (IConfigure)Factory.Create(args[0]);
             var instrument = Instrument(args[1], args.Skip(2));
@@ -173,6 +183,7 @@ namespace NorroRio.Example
 
         static int Record(string[] args)
         {
+            if (Refused(args[0])) return 1;
             var recorder = (IRecorder)Factory.Create(args[0]);
             var instrument = Instrument(args[0], args.Skip(1));
             instrument.Open();
