@@ -52,11 +52,7 @@ namespace NorroRio.Example
             foreach (var device in Factory.GetSupportedDevices())
                 Console.WriteLine("device {0}: {1}", device.Key, device.Value);
             foreach (var code in codes)
-            {
-                string message;
-                var valid = Factory.ValidateCode(code, out message);
-                Console.WriteLine("{0}: {1}{2}", code, valid ? "valid" : "invalid", valid ? string.Empty : " - " + message);
-            }
+                if (!Refused(code)) Console.WriteLine("{0}: valid", code);
             return 0;
         }
 
