@@ -126,6 +126,11 @@ namespace NorroRio.Tests
             }
             Assert.True(File.Exists(Path.Combine(_folder, "month_202602.xlsx")));
             Assert.False(File.Exists(Path.Combine(_folder, "month_202603.xlsx")));
+
+            // A saved month is checked in its own year only.
+            var twoYears = new MemoryFile(new[] { new DateTime(2025, 2, 3), new DateTime(2026, 2, 3) }.Select(r => new MemoryRecord(r, new[] { 1.0 })));
+            using (var dialog = new MonthReportDialog(twoYears, Config()))
+                Assert.Equal(new[] { new DateTime(2026, 2, 1) }, Find<CheckedListBox>(dialog, "targetMonthCheckedListBox").CheckedItems.Cast<DateTime>());
         }
 
         [Fact]

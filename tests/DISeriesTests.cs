@@ -44,7 +44,7 @@ namespace NorroRio.Tests
         [Fact]
         public void FactoryListsDevicesAndCreatesDeviceFromModelCode()
         {
-            Assert.Equal(DeviceType.PulseInput, _factory.GetSupportedDevices()["DI5000"]);
+            Assert.Equal(DeviceType.DI, _factory.GetSupportedDevices()["DI5000"]);
             Assert.Equal(new[] { "DI5000" }, _factory.GetConfigureDevices().Keys);
             string message;
             Assert.True(_factory.ValidateCode("DI5011-S2", out message));

@@ -252,13 +252,12 @@ namespace NorroRio.ProjectARC.Analyzer
       this.monthReportFileNameTextBox.Text = monthReportConfigRecord.FileName;
       this.monthReportSuffixComboBox.SelectedValue = monthReportConfigRecord.Suffix;
 
-      // A month is checked when any saved target day has the same month number. Only the month is
-      // compared, not the year.
+      // A month is checked when any saved target day has the same year and month.
       for (var i = 0; i < this.targetMonthCheckedListBox.Items.Count; i++)
       {
         var targetDay = this.targetMonthCheckedListBox.Items[i] as DateTime?;
         this.targetMonthCheckedListBox.SetItemChecked(i,
-          targetDay.HasValue && monthReportConfigRecord.TargetDays.Any(item => item.Month == targetDay.Value.Month));
+          targetDay.HasValue && monthReportConfigRecord.TargetDays.Any(item => item.Year == targetDay.Value.Year && item.Month == targetDay.Value.Month));
       }
     }
 

@@ -10,7 +10,6 @@ namespace NorroRio.ProjectARC
     public enum DeviceType
     {
         DI,
-        PulseInput,
     }
 
     /// <summary>Line a device talks over.</summary>

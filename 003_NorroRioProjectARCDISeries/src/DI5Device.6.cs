@@ -739,7 +739,7 @@ namespace NorroRio.ProjectARC.DISeries
 
         /// <summary>
         /// Writes one CSV line for each row that has a caption and a cell in the column. The fields
-        /// are joined with commas exactly as they come, without quoting.
+        /// are joined with commas; a value holding a comma or a quote is quoted.
         /// </summary>
         private string GetParameterCsv(ThreeTreeNode baseNode, int nodeIndex, string headerTitle, int columnIndex, Func<string, string> captionConverter,
             Func<string, string> valueConverter)
@@ -760,10 +760,11 @@ namespace NorroRio.ProjectARC.DISeries
                 {
                     // The section header appears only on the first line written, so later rows
                     // leave the first field empty.
+                    string value = valueConverter(GetCellValueText(configDataTable, rowIndex, columnIndex));
                     result += string.Format("{0},{1},{2}{3}",
                         !hasHeader ? headerTitle : string.Empty,
                         captionConverter(configDataRow.Caption),
-                        valueConverter(GetCellValueText(configDataTable, rowIndex, columnIndex)),
+                        value.IndexOfAny(new[] { ',', '"' }) < 0 ? value : "\"" + value.Replace("\"", "\"\"") + "\"",
                         Environment.NewLine);
 
                     hasHeader = true;

@@ -35,7 +35,7 @@ namespace NorroRio.ProjectARC.DISeries
             // the factory.
             return new Dictionary<string, DeviceType>()
             {
-                { DI5Name, DeviceType.PulseInput },
+                { DI5Name, DeviceType.DI },
             };
         }
 
