@@ -3,7 +3,7 @@ using NorroRio.ProjectARC.DISeries.Properties;
 
 namespace NorroRio.ProjectARC.DISeries.Param
 {
-    public static class VertivalAlignExtensions
+    public static class VerticalAlignExtensions
     {
         /// <summary>
         /// Localized name for normal or reversed alignment; any other value throws rather than
