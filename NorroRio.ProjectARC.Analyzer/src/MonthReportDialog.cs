@@ -351,7 +351,6 @@ namespace NorroRio.ProjectARC.Analyzer
     {
       using (var dialog = new OpenFileDialog())
       {
-        var button = (Button)sender;
         dialog.FileName = this.monthReportTemplatePathTextBox.Text;
         dialog.Filter = Properties.Resources.Shared_ReportTemplateFilter;
         var result = dialog.ShowDialog();

@@ -168,10 +168,10 @@ namespace NorroRio.ProjectARC.DISeries
         /// <returns>ComoboCellEditor。</returns>
         protected ComboCellEditor CreateComboEditor<T>(Converter<T, string> converter) where T : struct, IComparable, IFormattable, IConvertible
         {
-            ComboCellEditor rangeKindEditor = new ComboCellEditor();
+            ComboCellEditor comboEditor = new ComboCellEditor();
             // The list items come from the enum T, with their display text produced by converter.
-            rangeKindEditor.ApplyDataSource<T>(converter);
-            return rangeKindEditor;
+            comboEditor.ApplyDataSource<T>(converter);
+            return comboEditor;
         }
 
         /// <summary>
@@ -225,32 +225,32 @@ namespace NorroRio.ProjectARC.DISeries
         }
 
         /// <summary>
-        /// 警報遅延編集のCellEditorを作成する。
+        /// 警報モード拡張編集のCellEditorを作成する。
         /// </summary>
         /// <param name="alarmModeCell">警報出力状態のCell。</param>
-        /// <returns>警報遅延編集のCellEditor。</returns>
+        /// <returns>警報モード拡張編集のCellEditor。</returns>
         protected ComboCellEditor CreateAlarmModeExEditor(ConfigDataCell<AlarmMode> alarmModeCell)
         {
-            ComboCellEditor alarmDealyEditor = new ComboCellEditor();
+            ComboCellEditor alarmModeExEditor = new ComboCellEditor();
 
-            // alarmDelayEditorの値を初期化するメソッド。
+            // alarmModeExEditorの値を初期化するメソッド。
             Action initializeMethod = () =>
             {
-                // 警報遅延時間をコンボボックスにセットする。
-                alarmDealyEditor.ApplyDataSource<AlarmModeEx>(
+                // 警報モード拡張をコンボボックスにセットする。
+                alarmModeExEditor.ApplyDataSource<AlarmModeEx>(
                     alarmModeCell.Value.GetAlarmModeEx(), 
                     r => r.GetDisplayName());
             };
             initializeMethod();
 
             // 警報出力状態のCellの値が更新されたら
-            // 警報遅延編集のCellEditorの値も更新する。
+            // 警報モード拡張編集のCellEditorの値も更新する。
             alarmModeCell.ValueChanged += (sender, e) =>
             {
                 initializeMethod();
             };
 
-            return alarmDealyEditor;
+            return alarmModeExEditor;
         }
 
         /// <summary>

@@ -180,7 +180,7 @@ namespace NorroRio.ProjectARC.DISeries
                     r => ToCommand(r, Math.Min(4, GetDecimalPlaceOfAlarmMode(alarmModeCell.Value) + 1)),
                     r => ToDecimalValue(r, Math.Min(4, GetDecimalPlaceOfAlarmMode(alarmModeCell.Value) + 1)))
                 {
-                    DefaultValue = new decimal(2),
+                    DefaultValue = 2m,
                 };
                 result[deadZoneColumn, row] = alarmDeadZoneCell;
                 // This cell depends on both the input settings and the alarm mode, so it sits in
@@ -210,7 +210,7 @@ namespace NorroRio.ProjectARC.DISeries
                     r => ToCommand(r, 1),
                     r => ToDecimalValue(r, 1))
                 {
-                    DefaultValue = new decimal(),
+                    DefaultValue = 0m,
                 };
             }
 

@@ -20,41 +20,41 @@ namespace NorroRio.ProjectARC.DISeries
         protected virtual ConfigDataTable CreateTransmissionParameterTable()
         {
             // テーブル 'TransmissionParameter'
-            var t = new ConfigDataTable(@"TransmissionParameter", () => Enumerable.Empty<IConfigDataCell>().Concat(_rangeKindCell).Concat(_linearScaleDecimalPlaceCell));
+            var table = new ConfigDataTable(@"TransmissionParameter", () => Enumerable.Empty<IConfigDataCell>().Concat(_rangeKindCell).Concat(_linearScaleDecimalPlaceCell));
 
             // The header column is fixed, has no caption, and takes its width from a resource
             // string converted to int; a non-numeric resource breaks table creation.
-            var headerColumn = new ConfigDataColumn(t, "Header", true)
+            var headerColumn = new ConfigDataColumn(table, "Header", true)
                                {
                                    Width = Resources.DI5_Table_TransmissionParameter_ColumnWidth_Header.ConvertTo<int>(),
                                    Caption = string.Empty
                                }; // カラム
             // Columns are added header first, then value, which sets their display order.
-            t.Cols.Add(headerColumn);
-            var valueColumn = new ConfigDataColumn(t, "Value", false)
+            table.Cols.Add(headerColumn);
+            var valueColumn = new ConfigDataColumn(table, "Value", false)
                               {
                                   Width = Resources.DI5_Table_TransmissionParameter_ColumnWidth_Value.ConvertTo<int>(),
                                   Caption = Resources.DI5_Table_TransmissionParameter_ColumnCaption_Value
                               }; // カラム
-            t.Cols.Add(valueColumn);
+            table.Cols.Add(valueColumn);
 
             // The header row is fixed and has no caption, and it is added before any item row so
             // it stays on top.
-            var headerRow = new ConfigDataRow(t, "Header", true)
+            var headerRow = new ConfigDataRow(table, "Header", true)
                             {
                                 Caption = string.Empty
                             }; // 行：ヘッダ
-            t.Rows.Add(headerRow);
-            var transmissionTypeRow = new ConfigDataRow(t, "TransmissionType", false)
+            table.Rows.Add(headerRow);
+            var transmissionTypeRow = new ConfigDataRow(table, "TransmissionType", false)
                                       {
                                           Caption = Resources.DI5_Table_TransmissionParameter_RowCaption_TransmissionType
                                       }; // 行：項目
-            t.Rows.Add(transmissionTypeRow);
+            table.Rows.Add(transmissionTypeRow);
 
             // Register 40051 holds the transmission type; the editor, display map and byte
             // conversion all key off the enum's display name and device code, so adding an enum
             // member needs both defined.
-            t[valueColumn, transmissionTypeRow] = new ConfigDataCell<TransmissionType>(40051, 
+            table[valueColumn, transmissionTypeRow] = new ConfigDataCell<TransmissionType>(40051, 
                                                                                        _analogReadWriteFunctions, 
                                                                                        () => CreateComboEditor((TransmissionType r) => r.GetDisplayName()), 
                                                                                        (r) => true, 
@@ -67,11 +67,11 @@ namespace NorroRio.ProjectARC.DISeries
                                                       DataMap = this.CreateDataMap((TransmissionType r) => r.GetDisplayName())
                                                   };
 
-            var transmissionScaleZeroRow = new ConfigDataRow(t, "TransmissionScaleZero", false)
+            var transmissionScaleZeroRow = new ConfigDataRow(table, "TransmissionScaleZero", false)
                                            {
                                                Caption = Resources.DI5_Table_TransmissionParameter_RowCaption_TransmissionScaleZero
                                            }; // 行：項目
-            t.Rows.Add(transmissionScaleZeroRow);
+            table.Rows.Add(transmissionScaleZeroRow);
 
             // Zero and span share one shape: a decimal register checked against -19999 to 30000 at
             // the scale's decimal places, but converted to and from bytes with the range's decimal
@@ -88,16 +88,16 @@ namespace NorroRio.ProjectARC.DISeries
                                                 // range kind does not move this default by itself.
                                                 DefaultValue = _rangeKindCell.Value.GetRange().LimitMin
                                             };
-            t[valueColumn, transmissionScaleZeroRow] = transmissionScaleZeroCell;
+            table[valueColumn, transmissionScaleZeroRow] = transmissionScaleZeroCell;
             // The cell joins the list of cells kept in step with the input parameters, so a change
             // there can reach this value; removing this line leaves the zero out of that sync.
-            _syncInputParameterCells = _syncInputParameterCells.Concat((IConfigDataCell)transmissionScaleZeroCell);
+            _syncInputParameterCells = _syncInputParameterCells.Concat(transmissionScaleZeroCell);
 
-            var transmissionScaleSpanRow = new ConfigDataRow(t, "TransmissionScaleSpan", false)
+            var transmissionScaleSpanRow = new ConfigDataRow(table, "TransmissionScaleSpan", false)
                                            {
                                                Caption = Resources.DI5_Table_TransmissionParameter_RowCaption_TransmissionScaleSpan
                                            }; // 行：項目
-            t.Rows.Add(transmissionScaleSpanRow);
+            table.Rows.Add(transmissionScaleSpanRow);
 
             // The span mirrors the zero cell on register 40053, with the same limits and the same
             // mix of decimal places.
@@ -113,14 +113,14 @@ namespace NorroRio.ProjectARC.DISeries
                                                 // limit.
                                                 DefaultValue = _rangeKindCell.Value.GetRange().LimitMax
                                             };
-            t[valueColumn, transmissionScaleSpanRow] = transmissionScaleSpanCell;
+            table[valueColumn, transmissionScaleSpanRow] = transmissionScaleSpanCell;
             // Like the zero cell, the span is added to the synced cells and follows the input
             // parameters.
-            _syncInputParameterCells = _syncInputParameterCells.Concat((IConfigDataCell)transmissionScaleSpanCell);
+            _syncInputParameterCells = _syncInputParameterCells.Concat(transmissionScaleSpanCell);
 
             // The table lists the range kind and linear scale decimal place cells as its
             // dependency source, because the scale cells above depend on them.
-            return t;
+            return table;
         }
 
         /// <summary>
@@ -129,26 +129,26 @@ namespace NorroRio.ProjectARC.DISeries
         protected virtual ConfigDataTable CreateExternalInputParameterTable()
         {
             // テーブル 'ExternalInputParameter'
-            var t = new ConfigDataTable(@"ExternalInputParameter");
+            var table = new ConfigDataTable(@"ExternalInputParameter");
 
-            var headerColumn = new ConfigDataColumn(t, "Header", true)
+            var headerColumn = new ConfigDataColumn(table, "Header", true)
                                {
                                    Width = Resources.DI5_Table_ExternalInputParameter_ColumnWidth_Header.ConvertTo<int>(),
                                    Caption = string.Empty
                                }; // カラム
-            t.Cols.Add(headerColumn);
-            var valueColumn = new ConfigDataColumn(t, "Value", false)
+            table.Cols.Add(headerColumn);
+            var valueColumn = new ConfigDataColumn(table, "Value", false)
                               {
                                   Width = Resources.DI5_Table_ExternalInputParameter_ColumnWidth_Value.ConvertTo<int>(),
                                   Caption = Resources.DI5_Table_ExternalInputParameter_ColumnCaption_Value
                               }; // カラム
-            t.Cols.Add(valueColumn);
+            table.Cols.Add(valueColumn);
 
-            var headerRow = new ConfigDataRow(t, "Header", true)
+            var headerRow = new ConfigDataRow(table, "Header", true)
                             {
                                 Caption = string.Empty
                             }; // 行：ヘッダ
-            t.Rows.Add(headerRow);
+            table.Rows.Add(headerRow);
             
             // Each external input is one row with consecutive registers 48001 to 48003; to add an
             // input, add an entry here with its own unique name and register.
@@ -160,15 +160,15 @@ namespace NorroRio.ProjectARC.DISeries
                        };
             // Each pass builds its own row and cell, so the three inputs share no state apart from
             // the read/write functions.
-            foreach (var row in rows)
+            foreach (var item in rows)
             {
-                var row_ = new ConfigDataRow(t, row.Name, false)
+                var row = new ConfigDataRow(table, item.Name, false)
                            {
-                               Caption = row.Caption
+                               Caption = item.Caption
                            };
-                t.Rows.Add(row_);
+                table.Rows.Add(row);
 
-                t[valueColumn, row_] = new ConfigDataCell<ExternalInput>(row.ReferenceNo,
+                table[valueColumn, row] = new ConfigDataCell<ExternalInput>(item.ReferenceNo,
                                                                          _analogReadWriteFunctions,
                                                                          () => CreateComboEditor((ExternalInput r) => r.GetDisplayName()),
                                                                          (r) => true,
@@ -180,7 +180,7 @@ namespace NorroRio.ProjectARC.DISeries
                                            DataMap = this.CreateDataMap((ExternalInput r) => r.GetDisplayName())
                                        };
             }
-            return t;
+            return table;
         }
 
         /// <summary>
@@ -190,36 +190,36 @@ namespace NorroRio.ProjectARC.DISeries
         protected virtual ConfigDataTable CreateDisplayConfigTable()
         {
             // テーブル - DisplayConfig
-            var t = new ConfigDataTable(@"DisplayConfig");
+            var table = new ConfigDataTable(@"DisplayConfig");
 
-            var headerColumn = new ConfigDataColumn(t, "Header", true)
+            var headerColumn = new ConfigDataColumn(table, "Header", true)
                                {
                                    Width = Resources.DI5_Table_DisplayConfig_ColumnWidth_Header.ConvertTo<int>(),
                                    Caption = string.Empty
                                }; // カラム
-            t.Cols.Add(headerColumn);
-            var valueColumn = new ConfigDataColumn(t, "Value", false)
+            table.Cols.Add(headerColumn);
+            var valueColumn = new ConfigDataColumn(table, "Value", false)
                               {
                                   Width = Resources.DI5_Table_DisplayConfig_ColumnWidth_Value.ConvertTo<int>(),
                                   Caption = Resources.DI5_Table_DisplayConfig_ColumnCaption_Value
                               }; // カラム
-            t.Cols.Add(valueColumn);
+            table.Cols.Add(valueColumn);
 
-            var headerRow = new ConfigDataRow(t, "Header", true)
+            var headerRow = new ConfigDataRow(table, "Header", true)
                             {
                                 Caption = string.Empty
                             }; // 行：ヘッダ
-            t.Rows.Add(headerRow);
+            table.Rows.Add(headerRow);
 
-            var initialDisplayRow = new ConfigDataRow(t, "InitialDisplay", false)
+            var initialDisplayRow = new ConfigDataRow(table, "InitialDisplay", false)
                                     {
                                         Caption = Resources.DI5_Table_SystemParameter_RowCaption_InitialDisplay
                                     }; // 行：初期表示
-            t.Rows.Add(initialDisplayRow);
+            table.Rows.Add(initialDisplayRow);
 
             // Initial display lives at register 40141, while the other display settings sit near
             // 4945x.
-            t[valueColumn, initialDisplayRow] = new ConfigDataCell<InitialDisplay>(40141, 
+            table[valueColumn, initialDisplayRow] = new ConfigDataCell<InitialDisplay>(40141, 
                                                                                    _analogReadWriteFunctions, 
                                                                                    () => CreateComboEditor((InitialDisplay r) => r.GetDisplayName()), 
                                                                                    (r) => true, 
@@ -232,15 +232,15 @@ namespace NorroRio.ProjectARC.DISeries
                                                     DataMap = this.CreateDataMap((InitialDisplay r) => r.GetDisplayName())
                                                 };
 
-            var foreColorRow = new ConfigDataRow(t, "ForeColor", false)
+            var foreColorRow = new ConfigDataRow(table, "ForeColor", false)
                                {
                                    Caption = Resources.DI5_Table_SystemParameter_RowCaption_ForeColor
                                }; // 行：文字色
-            t.Rows.Add(foreColorRow);
+            table.Rows.Add(foreColorRow);
 
             // Register 49451 is the text color. Rows are added in order 49451, 49454, 49452, so
             // table order does not follow register order.
-            t[valueColumn, foreColorRow] = new ConfigDataCell<ForeColor>(49451,
+            table[valueColumn, foreColorRow] = new ConfigDataCell<ForeColor>(49451,
                                                                          _analogReadWriteFunctions,
                                                                          () => CreateComboEditor((ForeColor r) => r.GetDisplayName()),
                                                                          (r) => true,
@@ -251,15 +251,15 @@ namespace NorroRio.ProjectARC.DISeries
                                                DataMap = this.CreateDataMap((ForeColor r) => r.GetDisplayName())
                                            };
 
-            var maxMinDisplayPvRow = new ConfigDataRow(t, "MaxMinDisplayPv", false)
+            var maxMinDisplayPvRow = new ConfigDataRow(table, "MaxMinDisplayPv", false)
                                      {
                                          Caption = Resources.DI5_Table_SystemParameter_RowCaption_MaxMinDisplayPv
                                      }; // 行：MAX/MIN値の表示－PV
-            t.Rows.Add(maxMinDisplayPvRow);
+            table.Rows.Add(maxMinDisplayPvRow);
 
             // The max/min display of PV sits at register 49454 and is placed before vertical
             // alignment at 49452.
-            t[valueColumn, maxMinDisplayPvRow] = new ConfigDataCell<MaxMinDisplayPv>(49454,
+            table[valueColumn, maxMinDisplayPvRow] = new ConfigDataCell<MaxMinDisplayPv>(49454,
                                                                                      _analogReadWriteFunctions,
                                                                                      () => CreateComboEditor((MaxMinDisplayPv r) => r.GetDisplayName()),
                                                                                      (r) => true,
@@ -271,14 +271,14 @@ namespace NorroRio.ProjectARC.DISeries
                                                      DataMap = this.CreateDataMap((MaxMinDisplayPv r) => r.GetDisplayName())
                                                  };
 
-            var verticalAlignRow = new ConfigDataRow(t, "VerticalAlign", false)
+            var verticalAlignRow = new ConfigDataRow(table, "VerticalAlign", false)
                                    {
                                        Caption = Resources.DI5_Table_SystemParameter_RowCaption_VerticalAlign
                                    }; // 行：縦の表示位置
-            t.Rows.Add(verticalAlignRow);
+            table.Rows.Add(verticalAlignRow);
 
             // Vertical alignment is at register 49452 and defaults to Normal.
-            t[valueColumn, verticalAlignRow] = new ConfigDataCell<VerticalAlign>(49452,
+            table[valueColumn, verticalAlignRow] = new ConfigDataCell<VerticalAlign>(49452,
                                                                                  _analogReadWriteFunctions,
                                                                                  () => CreateComboEditor((VerticalAlign r) => r.GetDisplayName()),
                                                                                  (r) => true,
@@ -289,7 +289,7 @@ namespace NorroRio.ProjectARC.DISeries
                                                    DataMap = this.CreateDataMap((VerticalAlign r) => r.GetDisplayName())
                                                };
 
-            return t;
+            return table;
         }
 
     }

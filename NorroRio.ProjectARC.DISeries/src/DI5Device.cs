@@ -106,7 +106,7 @@ namespace NorroRio.ProjectARC.DISeries
 		/// <summary>製品名</summary>
 		public string DeviceName
 		{
-			get { return "DI5000"; }
+			get { return DI5SeriesDeviceFactory.DI5Name; }
 		}
 		/// <summary>表示名</summary>
 		public string DisplayName
@@ -154,8 +154,7 @@ namespace NorroRio.ProjectARC.DISeries
 
 		public bool CanParameterConfig
 		{
-			// this is never null inside an instance member, so this always returns true.
-			get { return (this != null); }
+			get { return true; }
 		}
 		public bool HasWebSite
 		{
@@ -306,9 +305,9 @@ namespace NorroRio.ProjectARC.DISeries
 
 			if (HasTransmissionSignal())
 			{
-				var tranmissionParameterNode = new ThreeTreeNode(Properties.Resources.DI5_TreeNode_TransmissionParameter);
-				tranmissionParameterNode.Item = CreateTransmissionParameterTable();
-				deviceNode.Nodes.Add(tranmissionParameterNode);
+				var transmissionParameterNode = new ThreeTreeNode(Properties.Resources.DI5_TreeNode_TransmissionParameter);
+				transmissionParameterNode.Item = CreateTransmissionParameterTable();
+				deviceNode.Nodes.Add(transmissionParameterNode);
 			}
 
 			if (HasExternalInput())
@@ -318,9 +317,9 @@ namespace NorroRio.ProjectARC.DISeries
 				deviceNode.Nodes.Add(externalInputParameterNode);
 			}
 
-			var dspCnfNode = new ThreeTreeNode(Properties.Resources.DI5_TreeNode_DisplayConfig);
-			dspCnfNode.Item = CreateDisplayConfigTable();
-			deviceNode.Nodes.Add(dspCnfNode);
+			var displayConfigNode = new ThreeTreeNode(Properties.Resources.DI5_TreeNode_DisplayConfig);
+			displayConfigNode.Item = CreateDisplayConfigTable();
+			deviceNode.Nodes.Add(displayConfigNode);
 
 			var systemParameterNode = new ThreeTreeNode(Properties.Resources.DI5_TreeNode_SystemParameter);
 			systemParameterNode.Item = CreateSystemParameterTable();

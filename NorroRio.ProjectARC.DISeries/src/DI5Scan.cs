@@ -33,15 +33,14 @@ namespace NorroRio.ProjectARC.DISeries
                 {
                     // Trailing NUL padding is removed so a short model name still compares by its
                     // real length.
-                    string __model = Encoding.ASCII.GetString(receive, 3, readcnt).Trim('\0');//型式のみ取得して型式以外のNUL文字部分は削除
+                    string receivedModel = Encoding.ASCII.GetString(receive, 3, readcnt).Trim('\0');//型式のみ取得して型式以外のNUL文字部分は削除
                     // Only 9-character names starting with "DI50" go on to the factory check.
-                    if (__model.Length == 9 && __model.StartsWith("DI50"))
+                    if (receivedModel.Length == DI5SeriesDeviceFactory.ModelLength && receivedModel.StartsWith(DI5SeriesDeviceFactory.DI5Code))
                     {
-                        model = __model;
+                        model = receivedModel;
                         var factory = new DI5SeriesDeviceFactory();
                         string code;
-                        var isValid = factory.ValidateCode(model, out code);//一致するモデルがあるかないか
-                        return isValid;
+                        return factory.ValidateCode(model, out code);//一致するモデルがあるかないか
                     }
                 }
             }

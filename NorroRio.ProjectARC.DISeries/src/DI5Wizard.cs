@@ -18,7 +18,7 @@ namespace NorroRio.ProjectARC.DISeries
             var control = new DI5WizardControl();
             // The control's own sender and arguments are replaced, so subscribers see the wizard
             // as the sender.
-            control.ValueChanged += (sender, e) => OnValueChecnged(EventArgs.Empty);
+            control.ValueChanged += (sender, e) => OnValueChanged(EventArgs.Empty);
             _editors.Add(control);
         }
         #endregion Constructors
@@ -28,7 +28,7 @@ namespace NorroRio.ProjectARC.DISeries
         #endregion Public Events
 
         #region Private Methods
-        private void OnValueChecnged(EventArgs e)
+        private void OnValueChanged(EventArgs e)
         {
             if (ValueChanged != null)
                 ValueChanged(this, e);
@@ -59,7 +59,7 @@ namespace NorroRio.ProjectARC.DISeries
         {
             var control = _editors[0] as DI5WizardControl;
             if (control != null)
-                return $"DI50{control.ExpandedAlarm.GetCode()}{control.SensorPowerSupply.GetCode()}-{control.ComInterface.GetCode()}{control.TransmissionSignal.GetCode()}";
+                return $"{DI5SeriesDeviceFactory.DI5Code}{control.ExpandedAlarm.GetCode()}{control.SensorPowerSupply.GetCode()}-{control.ComInterface.GetCode()}{control.TransmissionSignal.GetCode()}";
             // This string is returned only when the first editor is not a DI5WizardControl.
             return "DI5000-00";
         }
