@@ -39,8 +39,7 @@ namespace NorroRio.ProjectARC.DISeries
                     {
                         model = receivedModel;
                         var factory = new DI5SeriesDeviceFactory();
-                        string code;
-                        return factory.ValidateCode(model, out code);//一致するモデルがあるかないか
+                        return factory.ValidateCode(model);//一致するモデルがあるかないか
                     }
                 }
             }
